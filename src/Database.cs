@@ -42,10 +42,14 @@ public class Database
 	
 	public SqliteDataReader ExecuteQuery(string sqlQuery)
 	{
+		if (dataReader != null)
+		{
+			dataReader.Close();
+		}
 		command = connection.CreateCommand();
 		command.CommandText = sqlQuery;
-		// The reader is kept in a field so that CloseConnection can close it. A later query
-		// replaces the field, and the previous reader is then no longer tracked here.
+		// The reader is kept in a field so that CloseConnection, or the next query here, can
+		// close it.
 		dataReader = command.ExecuteReader();
 
 		return dataReader;

@@ -237,10 +237,9 @@ internal class DeckManager
 		
 		Database database = new Database("character.db");
 		var data = database.SelectFromWhereAnd(tableName, items, columns, operations, values);
-		// Read() is assumed to find a row. dataNotFound is set as a side effect here and is read
+		// A missing row counts as not found. dataNotFound is set as a side effect here and is read
 		// by NewRetrieveCardData.
-		data.Read();
-		if (!data.IsDBNull(0))
+		if (data.Read() && !data.IsDBNull(0))
 		{
 			result = data.GetInt32(0);
 			dataNotFound = false;

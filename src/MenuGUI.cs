@@ -109,6 +109,7 @@ public class MenuGUI : MonoBehaviour
 				// to a GameObject.
 				CharacterSetManager csm = new CharacterSetManager();
 				csm.ImportCharacterSet();
+				sure = false;
 			}
 		}
 		
