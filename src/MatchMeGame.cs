@@ -244,8 +244,8 @@ public class MatchMeGame : MonoBehaviour
 	public void DeselectCards()
 	{
 		// Deselect based on selected cards being same as one in hand.
-		for (int i=0; i<5; i++) {
-			for (int j=0; j<2; j++) {
+		for (int i=0; i<MAX_HAND_CARDS; i++) {
+			for (int j=0; j<MAX_SEL_CARDS; j++) {
 				if (selectedCards[j].GetCardID() == hand[i].GetCardID()) {
 					Debug.Log("Deselect cards: "+i);
 					hand[i].setUnselected();
@@ -253,7 +253,7 @@ public class MatchMeGame : MonoBehaviour
 			}
 		}
 		
-		for (int i=0; i<2; i++) {
+		for (int i=0; i<MAX_SEL_CARDS; i++) {
 			selectedCards[i].SetCardID(-1);
 			selectedCards[i].SetBoxID(-1);
 			selectedCards[i].setFront(string.Empty);
@@ -275,7 +275,7 @@ public class MatchMeGame : MonoBehaviour
 			selectedCards[1].SetMatched();
 
 			// Set the match to true.
-			for (int i=0; i<5; i++) {
+			for (int i=0; i<MAX_HAND_CARDS; i++) {
 				if (hand[i].GetSelected()) {
 					hand[i].SetMatched();
 					// Stores into slot numErased for every selected hand card; both selected cards
@@ -388,7 +388,7 @@ public class MatchMeGame : MonoBehaviour
 		if (completeRound) {
 
 			// Save the hand's card data.
-			deckMan.UpdateCardData(hand, 5, "character");
+			deckMan.UpdateCardData(hand, MAX_HAND_CARDS, "character");
 
 			// And create round prompt.
 			CreateRoundPrompt();
@@ -499,7 +499,7 @@ public class MatchMeGame : MonoBehaviour
 	// Debug for Matched element
 	private void DebugGetMatched()
 	{
-		for (int i=0; i<5; i++) {
+		for (int i=0; i<MAX_HAND_CARDS; i++) {
 			Debug.Log("Card "+i+".getmatched returns "+hand[i].GetMatched());
 		}
 	}
@@ -507,7 +507,7 @@ public class MatchMeGame : MonoBehaviour
 	// Debug for Selected element
 	private void DebugGetSelected()
 	{
-		for (int i=0; i<5; i++) {
+		for (int i=0; i<MAX_HAND_CARDS; i++) {
 			Debug.Log("Card "+i+".getselected returns "+hand[i].GetSelected());
 		}
 	}
