@@ -55,17 +55,14 @@ internal class DeckManager
         num = GetColumnCount(name, param);
         UnityEngine.Debug.Log("Successfully returned: " + num);
 
-        num = -1;
         param[0] = "cardID";
         num = GetColumnCount(name, param);
         UnityEngine.Debug.Log("Successfully returned: " + num);
 
-        num = -1;
         param[0] = "front";
         num = GetColumnCount(name, param);
         UnityEngine.Debug.Log("Successfully returned: " + num);
 
-        num = -1;
         param[0] = "back";
         num = GetColumnCount(name, param);
         UnityEngine.Debug.Log("Successfully returned: " + num);
@@ -114,10 +111,10 @@ internal class DeckManager
 		int dataCount = 0;
 		
 		// Following for all boxes
-		for (int boxBit = 0; boxBit < 5; boxBit++)
+		for (int boxID = 0; boxID < 5; boxID++)
 		{
 			// Have to reset after the first query
-			if (boxBit > 0)
+			if (boxID > 0)
 			{
 				items[0] = "COUNT (DISTINCT cardID)";
 				column[0] = "boxID";
@@ -134,8 +131,8 @@ internal class DeckManager
 			
 			// For box 0 this leaves valuesTwo[0] unchanged. The box is written again before each
 			// row lookup.
-			SetArrayBoxNumbers(ref valuesTwo, boxBit);
-			values[0] = boxBit.ToString();
+			SetArrayBoxNumbers(ref valuesTwo, boxID);
+			values[0] = boxID.ToString();
 			Database database = new Database("character.db");	
 			// This counts the distinct cards in the current box. The count is reused for the row
 			// loop below.
@@ -143,7 +140,7 @@ internal class DeckManager
 			cardNumber.Read();
 			if(!cardNumber.IsDBNull(0))
 			{
-				UnityEngine.Debug.Log(boxBit);
+				UnityEngine.Debug.Log(boxID);
 				cardCount = cardNumber.GetInt32(0);
 			}
 			cardNumber.Close();
@@ -151,23 +148,23 @@ internal class DeckManager
 			database.CloseConnection();
 			database = null;
 			
-			UnityEngine.Debug.Log("The amount of cards in box " + boxBit + " is " + cardCount);
+			UnityEngine.Debug.Log("The amount of cards in box " + boxID + " is " + cardCount);
 			// Extract the cards from the box, based upon the quantity of cards in the box.
-			for (int cardBit = 0; cardBit < 25; cardBit++) 
+			for (int cardID = 0; cardID < 25; cardID++) 
 			{
 				// As long as the box has reached RECOMMENDED requirements, and the array has not been filled, keep
 				// getting data from the RECOMMENDED boxes (which is all of them).
 				if (cardCount >= 5 && dataCount < dataSize) 
 				{
-					valuesTwo[0] = boxBit.ToString();
+					valuesTwo[0] = boxID.ToString();
 					// The lookup matches both box and cardID, so only cards with IDs 0..24 can be
 					// drawn from each box.
-					valuesTwo[1] = cardBit.ToString();
+					valuesTwo[1] = cardID.ToString();
 					
 					// If his is the first data extracted, store the current data entry.
 					if (!currentIndexStored)
 					{
-						masterDataEntryIndex = cardBit;
+						masterDataEntryIndex = cardID;
 						currentIndexStored = true;
 					}
 
@@ -179,19 +176,19 @@ internal class DeckManager
 					
 					items[0] = "cardID";
 					
-					UnityEngine.Debug.Log("n is " + cardBit);
+					UnityEngine.Debug.Log("n is " + cardID);
 					// This call sets dataNotFound, which gates the lookups below and the next
 					// advance of masterDataEntryIndex.
-					cardIDArray[masterDataEntryIndex] = GetIntTypeData(tableName, items, columns, operations, valuesTwo, cardBit);
+					cardIDArray[masterDataEntryIndex] = GetIntTypeData(tableName, items, columns, operations, valuesTwo, cardID);
 			
 					// If a row could be retrieved from the above function, acquire further information. Also stops extraction from exceeding
 					// 25.
-					if (!dataNotFound && cardBit < 25) 
+					if (!dataNotFound && cardID < 25) 
 					{
-						UnityEngine.Debug.Log(cardBit);
+						UnityEngine.Debug.Log(cardID);
 						UnityEngine.Debug.Log("Data: " + cardIDArray[masterDataEntryIndex]);
 						items[0] = "boxID";
-						boxIDArray[masterDataEntryIndex] = GetIntTypeData(tableName, items, columns, operations, valuesTwo, cardBit);
+						boxIDArray[masterDataEntryIndex] = GetIntTypeData(tableName, items, columns, operations, valuesTwo, cardID);
 
 						items[0] = "front";
 						frontArray[masterDataEntryIndex] = GetStringTypeData(tableName, items, columns, operations, valuesTwo);
@@ -203,28 +200,28 @@ internal class DeckManager
 				}
 			}
 		}
-		for (int boxBit = 0; boxBit < dataSize; boxBit++)
+		for (int i = 0; i < dataSize; i++)
 		{
 			// dataArray must hold dataSize constructed Cards. Slots that were never filled get ID
 			// 0 and box 0, and keep their previous sides.
-			dataArray[boxBit].SetCardID(cardIDArray[boxBit]);
-			dataArray[boxBit].SetBoxID(boxIDArray[boxBit]);
+			dataArray[i].SetCardID(cardIDArray[i]);
+			dataArray[i].SetBoxID(boxIDArray[i]);
 			// A null front or back keeps the card's existing side.
-			if (frontArray[boxBit] != null)
+			if (frontArray[i] != null)
 			{
-				dataArray[boxBit].setFront(frontArray[boxBit]);
+				dataArray[i].setFront(frontArray[i]);
 			}
-			if (backArray[boxBit] != null)
+			if (backArray[i] != null)
 			{
-				dataArray[boxBit].setBack(backArray[boxBit]);
+				dataArray[i].setBack(backArray[i]);
 			}
 
 			
-			UnityEngine.Debug.Log("Array loop: " + boxBit);
-			UnityEngine.Debug.Log(dataArray[boxBit].GetCardID());
-			UnityEngine.Debug.Log(dataArray[boxBit].GetBoxID());
-			UnityEngine.Debug.Log(dataArray[boxBit].GetFront());
-			UnityEngine.Debug.Log(dataArray[boxBit].GetBack());
+			UnityEngine.Debug.Log("Array loop: " + i);
+			UnityEngine.Debug.Log(dataArray[i].GetCardID());
+			UnityEngine.Debug.Log(dataArray[i].GetBoxID());
+			UnityEngine.Debug.Log(dataArray[i].GetFront());
+			UnityEngine.Debug.Log(dataArray[i].GetBack());
 		}
 	}
 
@@ -343,9 +340,9 @@ internal class DeckManager
 			string[] valuesCond = { tempArray[i].GetCardID().ToString() };
 			// A new connection is opened per card and closed at the end of the loop.
 			Database database = new Database("character.db");
-			var pls = database.UpdateWhereOnce(tableName, colUpdate, operUpdate, functionUpdate, colCond, operCond, valuesCond);
-            pls.Close();
-            pls = null;
+			var updateData = database.UpdateWhereOnce(tableName, colUpdate, operUpdate, functionUpdate, colCond, operCond, valuesCond);
+            updateData.Close();
+            updateData = null;
 
             string[] items = { "cardID" };
             string[] column = { "boxID" };
@@ -353,7 +350,7 @@ internal class DeckManager
             string[] values = { tempArray[i].GetBoxID().ToString() };
 			var debugData = database.SelectFromWhere(tableName, items, column, operation, values, true);
 			debugData.Read();
-            int s = debugData.GetInt32(0);
+            debugData.GetInt32(0);
 			debugData.Close();
             debugData = null;
 			database.CloseConnection();
