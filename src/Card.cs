@@ -66,8 +66,8 @@ public class Card
 	{
 		cardID = 0;
 		boxID = 0;
-		front = new string('a', 1);
-		back = new string('b', 1);
+		front = "a";
+		back = "b";
 		matched = false;
 		clickCount = 0;
 	}

@@ -41,11 +41,11 @@ public class MenuGUI : MonoBehaviour
 		
 		// Relative positions.
 		float exitButtonX = Screen.width - menuButtonWidth;
-		float exitButtonY = (float) Screen.height - 75;
+		float exitButtonY = Screen.height - 75;
 		buttonExit.Set(exitButtonX, exitButtonY, menuButtonWidth, menuButtonHeight);
 
 		float importButtonX = exitButtonX;
-		float importButtonY = (float) Screen.height - 175;
+		float importButtonY = Screen.height - 175;
 		buttonImport.Set(importButtonX, importButtonY, menuButtonWidth, menuButtonHeight);
 	}
 
@@ -54,13 +54,13 @@ public class MenuGUI : MonoBehaviour
 		// Configure styles.
 		GUI.skin = menuSkin;
 
-		GUILayout.BeginArea(new Rect(0f,0f,(float)Screen.width, (float)Screen.height));
+		GUILayout.BeginArea(new Rect(0f,0f,Screen.width, Screen.height));
 		// Descriptions start at the right edge of the buttons (20 + 200) and take half the screen
 		// width.
-		GUI.Box(new Rect(buttonLeft+menuButtonWidth,buttonTop01,(float)(Screen.width/2), menuButtonHeight), "Match characters with their meanings.");
-		GUI.Box(new Rect(buttonLeft+menuButtonWidth,buttonTop02,(float)(Screen.width/2), menuButtonHeight), "Select the correct characters to complete the phrase.");
-		GUI.Box(new Rect(buttonLeft+menuButtonWidth,buttonTop03,(float)(Screen.width/2), menuButtonHeight), "Stop the card wheel at the right moment.");
-		GUI.Box(new Rect(buttonLeft+menuButtonWidth,buttonTop04,(float)(Screen.width/2), menuButtonHeight), "Connect the characters in the right order.");
+		GUI.Box(new Rect(buttonLeft+menuButtonWidth,buttonTop01,Screen.width/2, menuButtonHeight), "Match characters with their meanings.");
+		GUI.Box(new Rect(buttonLeft+menuButtonWidth,buttonTop02,Screen.width/2, menuButtonHeight), "Select the correct characters to complete the phrase.");
+		GUI.Box(new Rect(buttonLeft+menuButtonWidth,buttonTop03,Screen.width/2, menuButtonHeight), "Stop the card wheel at the right moment.");
+		GUI.Box(new Rect(buttonLeft+menuButtonWidth,buttonTop04,Screen.width/2, menuButtonHeight), "Connect the characters in the right order.");
 
 		// Exit Button
 		if(GUI.Button(buttonExit, "Exit"))

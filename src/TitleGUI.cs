@@ -18,7 +18,7 @@ public class TitleGUI : MonoBehaviour
 	{
 		// The button's right edge sits on the horizontal center rather than being centered; y is a
 		// fixed 560 px whatever the screen height.
-		startButton.Set((float) ((Screen.width/2)-STANDARD_BUTTON_WIDTH), 560f, STANDARD_BUTTON_WIDTH, STANDARD_BUTTON_HEIGHT);
+		startButton.Set((Screen.width/2)-STANDARD_BUTTON_WIDTH, 560f, STANDARD_BUTTON_WIDTH, STANDARD_BUTTON_HEIGHT);
 		// This overwrites any skin set in the Inspector; if no TitleSkin resource exists, it
 		// becomes null.
 		titleSkin = Resources.Load("TitleSkin") as GUISkin;
